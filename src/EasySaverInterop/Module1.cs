@@ -40,8 +40,8 @@ internal class Module1 {
 
   [SecurityCritical]
   internal static unsafe void ItemDTOToItemCDM(ItemDTO* dto, Item cdm) {
-    cdm.Active = *((byte*) dto + 13) != 0;
-    cdm.Taxable = *((byte*) dto + 12) != 0;
+    cdm.Active = *((byte*) ((char**) dto + 3) + 1) != 0;
+    cdm.Taxable = *(byte*) ((char**) dto + 3) != 0;
     cdm.AssetAccountRef = new AccountRef();
     cdm.AssetAccountRef.AccountName = Module1.BSTR_To_String(*((char**) dto + 10));
     cdm.COGSAccountRef = new AccountRef();
