@@ -13,9 +13,9 @@ internal class Module1 {
   internal static extern unsafe HWND__* GetParent(HWND__* p0);
 
   internal static unsafe decimal BSTR_To_Decimal(char* input) {
-    string buf = (string) null;
+    string buf = null;
     decimal pResult = new decimal();
-    if ((nint) input != 0) {
+    if (input != null) {
       try {
         buf = new string(input);
         decimal.TryParse(buf, out pResult);
@@ -27,8 +27,8 @@ internal class Module1 {
   }
 
   internal static unsafe string BSTR_To_String(char* input) {
-    string str = (string) null;
-    if ((nint) input != 0) {
+    string str = null;
+    if (input != null) {
       try {
         str = new string(input);
       } catch (global::System.Exception ex) {
@@ -82,7 +82,7 @@ internal class Module1 {
     Decimal num7 = Module1.BSTR_To_Decimal(*((char**) dto + 13));
     money.Amount = num7;
     money.AmountSpecified = true;
-    cdm.Item1 = (object) money;
+    cdm.Item1 = money;
   }
 
   [SecurityCritical]
@@ -109,12 +109,12 @@ internal class Module1 {
     IntPtr parentPtr = new IntPtr((void*) parent);
     QB2WPFBridge qB2WpfBridge = new QB2WPFBridge(parentPtr, x, y, width, height);
     RecommendedProducts recommendedProducts = new RecommendedProducts();
-    qB2WpfBridge.Show((System.Windows.UIElement) recommendedProducts);
+    qB2WpfBridge.Show(recommendedProducts);
     IntPtr hostWnd = qB2WpfBridge.GetHostWnd();
     HWND__* parent1 = Module1.GetParent(parent);
     IntPtr num = new IntPtr((void*) parent1);
     EasySaverViewModel viewModel = Globals.GetViewModel(num);
-    ((System.Windows.FrameworkElement) recommendedProducts).DataContext = (object) viewModel;
+    recommendedProducts.DataContext = viewModel;
     return (HWND__*) hostWnd.ToPointer();
   }
 
