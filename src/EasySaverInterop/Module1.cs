@@ -19,7 +19,7 @@ internal class Module1 {
       try {
         buf = new string(input);
         decimal.TryParse(buf, out pResult);
-      } catch (global::System.Exception ex) {
+      } catch (Exception) {
         pResult = decimal.Zero;
       }
     }
@@ -31,7 +31,7 @@ internal class Module1 {
     if (input != null) {
       try {
         str = new string(input);
-      } catch (global::System.Exception ex) {
+      } catch (Exception) {
         str = string.Empty;
       }
     }
